@@ -4,7 +4,7 @@ namespace SystemInformationLibrary
 {
     static class NativeMethods
     {
-        [DllImport("user32.dll", EntryPoint = "GetSystemMetrics", ExactSpelling = true, SetLastError = true)]
+        [DllImport(ExternDll.User32, EntryPoint = "GetSystemMetrics", ExactSpelling = true, SetLastError = true)]
         public static extern int GetSystemMetrics(int nIndex);
     }
 }
