@@ -57,7 +57,7 @@ namespace InstallAdBlocker
         {
             string applicationPath = Context.Parameters["ApplicationFolder"].TrimEnd('$');
             string destinationFolder = Environment.GetFolderPath(
-                 Environment.SpecialFolder.Windows) + @"\" + @"\System32\drivers\etc\";
+                 Environment.SpecialFolder.Windows) + @"\" + @"System32\drivers\etc\";
             File.Copy(applicationPath + "hosts.unblocked", destinationFolder + "hosts", true);
             File.Delete(destinationFolder + "hosts.blocked");
             File.Delete(destinationFolder + "hosts.unblocked");
