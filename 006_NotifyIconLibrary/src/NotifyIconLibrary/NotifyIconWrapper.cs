@@ -45,12 +45,12 @@ namespace NotifyIconLibrary
         public void Update()
         {
             Icon previousSmallIcon = _smallIcon;
-            _smallIcon = Icon == null ? null : new Icon(Icon, SystemInformation.SmallIconSize);
+            _smallIcon = new Icon(Icon, SystemInformation.SmallIconSize);
             NativeMethods.NOTIFYICONDATA data = CreateData();
             data.uFlags = NativeMethods.NIF_MESSAGE | NativeMethods.NIF_ICON | NativeMethods.NIF_TIP |
                           (ShowTip ? NativeMethods.NIF_SHOWTIP : 0);
             data.uCallbackMessage = CallbackMessage;
-            data.hIcon = _smallIcon?.Handle ?? IntPtr.Zero;
+            data.hIcon = _smallIcon.Handle;
             data.szTip = Tip;
             if (_added == false)
             {
@@ -78,11 +78,8 @@ namespace NotifyIconLibrary
         {
             NativeMethods.NOTIFYICONDATA data = CreateData();
             NativeMethods.Shell_NotifyIcon(NativeMethods.NIM_DELETE, ref data);
-            _added = false;
-            _messageWindow.RemoveHook(WndProc);
             _messageWindow.Dispose();
             _smallIcon?.Dispose();
-            _smallIcon = null;
             Closed?.Invoke(this, EventArgs.Empty);
         }
 
