@@ -52,15 +52,13 @@ namespace AdBlockerLibrary
 
         void ShowAboutView()
         {
-            Assembly executingAssembly = Assembly.GetEntryAssembly();
-            AssemblyName assemblyName = new AssemblyName(executingAssembly.FullName);
-            string name = assemblyName.Name;
-            string version = assemblyName.Version.ToString();
+            Assembly entryAssembly = Assembly.GetEntryAssembly();
+            AssemblyName assemblyName = new AssemblyName(entryAssembly.FullName);
             _aboutViewModel = new ViewModel.AboutViewModel
             {
                 Title = Properties.LocalizedResources.AboutString,
-                AssemblyName = name,
-                AssemblyVersion = version,
+                AssemblyName = assemblyName.Name,
+                AssemblyVersion = assemblyName.Version.ToString(),
                 Copyright = "Copyright © Example Author 2020",
                 CloseAction = AboutViewClosed
             };
@@ -91,7 +89,7 @@ namespace AdBlockerLibrary
             }
             set
             {
-                _adBlockingStatus = value ?? throw new ArgumentNullException(nameof(value)); ;
+                _adBlockingStatus = value ?? throw new ArgumentNullException(nameof(value));
                 _notifyIconWrapper.Icon = _adBlockingStatus.Icon;
                 _notifyIconWrapper.ShowTip = true;
                 _notifyIconWrapper.Tip = _adBlockingStatus.ToolTipText;
@@ -169,11 +167,8 @@ namespace AdBlockerLibrary
             switch (e.Key)
             {
                 case Key.Escape:
-                    if (e.Key == Key.Escape)
-                    {
-                        CloseContextMenu();
-                        _notifyIconWrapper.SetFocusOnNotifyIcon();
-                    }
+                    CloseContextMenu();
+                    _notifyIconWrapper.SetFocusOnNotifyIcon();
                     break;
 
                 case Key.Space:
