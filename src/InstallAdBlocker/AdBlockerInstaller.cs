@@ -32,8 +32,7 @@ namespace InstallAdBlocker
 
             //The directory where we will copy the file
             string destinationFolder = Environment.GetFolderPath(
-                 Environment.SpecialFolder.Windows) + @"\" +
-                 @"System32\drivers\etc\";
+                 Environment.SpecialFolder.Windows) + @"\System32\drivers\etc\";
 
             //Copy the files
             File.Copy(applicationPath + "hosts.blocked", destinationFolder + "hosts.blocked", true);
@@ -57,7 +56,7 @@ namespace InstallAdBlocker
         {
             string applicationPath = Context.Parameters["ApplicationFolder"].TrimEnd('$');
             string destinationFolder = Environment.GetFolderPath(
-                 Environment.SpecialFolder.Windows) + @"\" + @"System32\drivers\etc\";
+                 Environment.SpecialFolder.Windows) + @"\System32\drivers\etc\";
             File.Copy(applicationPath + "hosts.unblocked", destinationFolder + "hosts", true);
             File.Delete(destinationFolder + "hosts.blocked");
             File.Delete(destinationFolder + "hosts.unblocked");
